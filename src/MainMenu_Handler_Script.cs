@@ -10,10 +10,15 @@ public class MainMenu_Handler_Script : MonoBehaviour
     public GameObject levelSelection;
     public GameObject loadingScreen;
 
-    // Use this for initialization
+    // Use this for initialization. Next level stores LevelSelection 1, so the menu opens at level selection.
     void Start()
     {
-
+        if (PlayerPrefs.GetInt("LevelSelection", 0) == 1)
+        {
+            mainMenu.SetActive(false);
+            levelSelection.SetActive(true);
+            PlayerPrefs.SetInt("LevelSelection", 0);
+        }
     }
 
     // Update is called once per frame
