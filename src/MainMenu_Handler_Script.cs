@@ -10,7 +10,8 @@ public class MainMenu_Handler_Script : MonoBehaviour
     public GameObject levelSelection;
     public GameObject loadingScreen;
 
-    // Use this for initialization. Next level stores LevelSelection 1, so the menu opens at level selection.
+    // Use this for initialization
+    // Next level stores LevelSelection 1, so the menu then opens at level selection.
     void Start()
     {
         if (PlayerPrefs.GetInt("LevelSelection", 0) == 1)
