@@ -37,8 +37,8 @@ public class DayNightChanger : MonoBehaviour
 		DirectionalLight.intensity = 0.6f;
 	}
 	/// <summary>
-	/// Both coroutines start together: the lighting swaps after 3 seconds while the fade overlay is
-	/// near its darkest, hiding the change.
+	/// Both coroutines start together: the lighting swaps after 1.7 seconds while the fade overlay is
+	/// at its darkest, hiding the change.
 	/// </summary>
 	public void ChangeToDay()
 	{
@@ -52,26 +52,26 @@ public class DayNightChanger : MonoBehaviour
 
 	}
 	/// <summary>
-	/// The 3-second wait lines up with the fade: ten 0.15 s steps (1.5 s) plus five 0.05 s steps
-	/// (0.25 s) reach the 0.4 peak at 1.75 s, and the dimming then runs on past 3 s.
+	/// The 1.7-second wait lines up with the fade: ten 0.15 s steps (1.5 s) plus four 0.05 s steps
+	/// (0.2 s) reach the 0.4 peak at 1.7 s.
 	/// </summary>
 	IEnumerator Night()
 	{
-		yield return new WaitForSeconds(3f);
+		yield return new WaitForSeconds(1.7f);
 		RenderSettings.skybox = NightSkybox;
 		DirectionalLight.color = new Color32(129, 213, 255, 255);
 		DirectionalLight.intensity = 0.6f;
 	}
 	IEnumerator Day()
 	{
-		yield return new WaitForSeconds(3f);
+		yield return new WaitForSeconds(1.7f);
 		RenderSettings.skybox = DaySkybox;
 		DirectionalLight.color = new Color32(208, 229, 136, 255);
 		DirectionalLight.intensity = 1;
 	}
 	/// <summary>
 	/// Dims the screen in fixed steps rising from 0.05 to 0.4 alpha, then easing back to 0.1 before
-	/// the overlay is hidden. It lasts about 3.85 s in total; a second call while one runs will
+	/// the overlay is hidden. It lasts about 3.15 s in total; a second call while one runs will
 	/// interleave alpha writes on the same image.
 	/// </summary>
 	IEnumerator CameraFadeInFadeOut()

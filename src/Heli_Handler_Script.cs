@@ -169,8 +169,8 @@ public class Heli_Handler_Script : MonoBehaviour
         {
             MC.transform.localEulerAngles = new Vector3(transform.eulerAngles.x, MC.transform.localEulerAngles.y, MC.transform.localEulerAngles.z);
         }
-        // NewAccel rewrites the whole rotation first; Input_UI then adds button turning and lean
-        // on top.
+        // NewAccel rewrites the whole rotation from the current heading first; Input_UI then adds
+        // button turning and lean on top.
         NewAccel();
         Input_UI();
         ResetSliderFunc();
@@ -624,6 +624,8 @@ public class Heli_Handler_Script : MonoBehaviour
         if (IsOnGround == false)
         {
 
+            // Yaw carries on from the current heading, so button turning and torque are kept.
+            euler.y = transform.eulerAngles.y - 180;
             euler.y += Input.acceleration.x * turnSpeed * Time.timeScale;
             euler.x = Mathf.Lerp(euler.x, (Input.acceleration.y - defaultY) * maxTilt * Time.timeScale, LerpTime);
             euler.z = Mathf.Lerp(euler.z, Input.acceleration.x * maxTurnLean * Time.timeScale, LerpTime);

@@ -65,17 +65,17 @@ public class GameTests : SceneTest
 		Assert.Equal("Day Skybox", RenderSettings.skybox.name);
 
 		scene.ParisVolume.gameObject.SendMessage("OnTriggerEnter", bus);
-		scene.Run(2.9f);
+		scene.Run(1.6f);
 		Assert.Equal("Day Skybox", RenderSettings.skybox.name);
 		Assert.True(fade.activeSelf);
 		scene.Run(0.2f);
 		Assert.Equal("Night Skybox", RenderSettings.skybox.name);
 		Assert.Equal(0.6f, scene.DayNight.DirectionalLight.intensity);
-		scene.Run(0.9f);
+		scene.Run(2.2f);
 		Assert.False(fade.activeSelf);
 
 		scene.ParisVolume.gameObject.SendMessage("OnTriggerExit", bus);
-		scene.Run(3.1f);
+		scene.Run(1.8f);
 		Assert.Equal("Day Skybox", RenderSettings.skybox.name);
 		Assert.Equal(1f, scene.DayNight.DirectionalLight.intensity);
 	}

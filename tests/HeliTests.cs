@@ -90,12 +90,13 @@ public class HeliTests : SceneTest
 		heli.gameObject.SendMessage("OnTriggerExit", scene.HeliPad.GetComponent<Collider>());
 		Frames(40);
 		Assert.Equal(35f, heli.transform.eulerAngles.z, 2);
-		Assert.Equal(179f, heli.transform.eulerAngles.y, 2);
+		// Yaw rate ramps to 1° a frame and the heading keeps turning: 0.1 + ... + 1 then 30 × 1.
+		Assert.Equal(360f - 35.5f, heli.transform.eulerAngles.y, 1);
 		heli.isTurnLeft_UI_2();
 		heli.isTurnRight_UI_1();
 		Frames(80);
 		Assert.Equal(325f, heli.transform.eulerAngles.z, 2);
-		Assert.Equal(181f, heli.transform.eulerAngles.y, 2);
+		Assert.Equal(25.5f, heli.transform.eulerAngles.y, 1);
 		heli.isTurnRight_UI_2();
 		Frames(10);
 		Assert.Equal(335f, heli.transform.eulerAngles.z, 2);
@@ -105,7 +106,7 @@ public class HeliTests : SceneTest
 		Input.acceleration = new Vector3(0.4f, -0.4f, -0.8f);
 		Frames(100);
 		Assert.Equal(9f, heli.transform.eulerAngles.x, 1);
-		Assert.Equal(180f + 0.4f * 100, heli.transform.eulerAngles.y, 1);
+		Assert.Equal(25.5f + 0.4f * 100, heli.transform.eulerAngles.y, 1);
 		Assert.Equal(344f, heli.transform.eulerAngles.z, 1);
 
 		foreach (var (x, right, left) in new[] { (0.3f, true, false), (0.25f, false, false), (-0.3f, false, true) })
