@@ -89,7 +89,7 @@ public class GameManager : MonoBehaviour
 		// Pause leaves timeScale near zero, so it is reset before reloading or the new scene would
 		// be frozen.
 		Time.timeScale = 1;
-		UnityEngine.SceneManagement.SceneManager.LoadScene(UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
+		SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
 	}
 	public void LevelFailed_TimeOver()
 	{
@@ -108,12 +108,12 @@ public class GameManager : MonoBehaviour
 	{
 		Time.timeScale = 1;
 		PlayerPrefs.SetInt("LevelSelection", 1);
-		UnityEngine.SceneManagement.SceneManager.LoadScene("MainMenu");
+		SceneManager.LoadScene("MainMenu");
 	}
 	public void HomeClicked()
 	{
 		Time.timeScale = 1;
-		UnityEngine.SceneManagement.SceneManager.LoadScene("MainMenu");
+		SceneManager.LoadScene("MainMenu");
 	}
 	/// <summary>
 	/// Unlock progress only advances when the finished level is the highest unlocked one, so
