@@ -59,7 +59,7 @@ public class HeliManager : MonoBehaviour
         HeliCopter.transform.rotation = HeliRotation;
         // The camera follows the helicopter's first child, not its root, so child order in the
         // prefab matters.
-        HeliCamera.Target = Heli.transform.GetChild(0).gameObject.transform;
+        HeliCamera.Target = Heli.transform.GetChild(0);
 
         HeliCamera.isStart = true;
 

@@ -593,7 +593,6 @@ public class Heli_Handler_Script : MonoBehaviour
     /// </summary>
     public void Accel_Event()
     {
-        float normalisedAccel = Mathf.Clamp(Input.acceleration.x, -1f, 1f);
         if (Input.acceleration.x > 0.25f)
         {
             isRightPressed = true;

@@ -25,6 +25,6 @@ public class followMiniMap : MonoBehaviour {
 	
 	// Update is called once per frame
 	void LateUpdate () {
-		this.gameObject.transform.position = new Vector3 (target.position.x, target.position.y + 350, target.position.z);
+		transform.position = new Vector3 (target.position.x, target.position.y + 350, target.position.z);
 	}
 }
